@@ -1,0 +1,41 @@
+using UnityEngine;
+using AnimationOrTween;
+
+namespace AnimationOrTween
+{
+    public enum Direction
+    {
+        Reverse = -1,
+        Toggle = 0,
+        Forward = 1,
+    }
+    public enum Trigger
+    {
+        OnClick,
+        OnHover,
+        OnPress,
+        OnHoverTrue,
+        OnHoverFalse,
+        OnPressTrue,
+        OnPressFalse,
+        OnActivate,
+        OnActivateTrue,
+        OnActivateFalse,
+        OnDoubleClick,
+        OnSelect,
+        OnSelectTrue,
+        OnSelectFalse,
+    }
+    public enum EnableCondition
+    {
+        DoNothing,
+        EnableThenPlay,
+        IgnoreDisabledState,
+    }
+    public enum DisableCondition
+    {
+        DisableAfterReverse = -1,
+        DoNotDisable = 0,
+        DisableAfterForward = 1,
+    }
+}

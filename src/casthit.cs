@@ -1,0 +1,7 @@
+using UnityEngine;
+
+internal struct casthit{
+	public   int index;
+	public float distance;
+	public string name;
+}
