@@ -44,6 +44,9 @@ public class CameraPresent : MonoBehaviour
 
         IsPresent = false;
 
+        // BulletHandler slowed time while the camera followed the bullet.
+        Time.timeScale = 1;
+
         followBullet = null;
 
         foreach (var camera in _otherCameras)

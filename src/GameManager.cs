@@ -178,7 +178,7 @@ public class GameManager : MonoBehaviour {
 
 		// Health is checked before the win condition, so losing takes priority if both happen in
 		// the same frame.
-		if (PlayerHealth == 0) {
+		if (PlayerHealth <= 0) {
 			// Clearing _playerView makes later frames return early, so the dialog is raised only
 			// once.
 			_playerView = null;

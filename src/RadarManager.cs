@@ -152,7 +152,7 @@ public class RadarManager : MonoBehaviour
 			return;
 		}
 		
-		NGUITools.SetActive(BlipData[ID].BlipObject, true);
+		NGUITools.SetActive(BlipData[ID].BlipObject, Active);
 		
 		BlipData[ID].BlipActive = Active;
 	}

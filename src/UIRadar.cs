@@ -31,7 +31,7 @@ public class UIRadar : MonoBehaviour
    public float zoomLevel = 0.75f;     // smaller number is smaller on screen
    public float scaleK = 30f;
 
-   private List<BlipData> _blipData = new List<BlipData>();
+   private List<StoredBlipData> _blipData = new List<StoredBlipData>();
 
    void SetPlayer()
    {
@@ -66,15 +66,15 @@ public class UIRadar : MonoBehaviour
 
       for (int i = 0; i < _blipData.Count; i++)
       {
-         if (!_blipData[i].blipActive)
+         if (!_blipData[i].BlipActive)
          {
             continue;
          }
-         float dist = Vector3.Distance(p, _blipData[i].blipEnemyAI.transform.position);
+         float dist = Vector3.Distance(p, _blipData[i].BlipEnemyHandler.transform.position);
 
          SetBlipStateAtPos(true, i);
 
-         Vector3 dir = (_blipData[i].blipEnemyAI.transform.position - p).normalized;
+         Vector3 dir = (_blipData[i].BlipEnemyHandler.transform.position - p).normalized;
 
          if (dist <= radarRange)
          {
@@ -87,21 +87,21 @@ public class UIRadar : MonoBehaviour
                 effectivePos.y = sinRotationToTurn * rotX + cosRotationToTurn * rotY;
 
             }
-            _blipData[i].blipObj.transform.localPosition = effectivePos;
+            _blipData[i].BlipObject.transform.localPosition = effectivePos;
 
-            UISprite blipSprite = _blipData[i].blipObj.GetComponent<UISprite>();
+            UISprite blipSprite = _blipData[i].BlipObject.GetComponent<UISprite>();
             blipSprite.spriteName = "MinimapDot";
             blipSprite.depth = 9;
             // Size is scaleK × blipScale × zoomLevel: 30 × 1 × 0.75 rounds to 22, and at scale 2
             // it is 45; it is only written when it changes.
-            if (blipSprite.width != Mathf.RoundToInt(scaleK * _blipData[i].blipScale * zoomLevel))
+            if (blipSprite.width != Mathf.RoundToInt(scaleK * _blipData[i].BlipScale * zoomLevel))
             {
-               blipSprite.width = Mathf.RoundToInt(scaleK * _blipData[i].blipScale * zoomLevel);
-               blipSprite.height = Mathf.RoundToInt(scaleK * _blipData[i].blipScale * zoomLevel);
+               blipSprite.width = Mathf.RoundToInt(scaleK * _blipData[i].BlipScale * zoomLevel);
+               blipSprite.height = Mathf.RoundToInt(scaleK * _blipData[i].BlipScale * zoomLevel);
             }
-            if (blipSprite.color != _blipData[i].blipColor)
+            if (blipSprite.color != _blipData[i].BlipColor)
             {
-               blipSprite.color = _blipData[i].blipColor;
+               blipSprite.color = _blipData[i].BlipColor;
             }
          }
          else
@@ -119,14 +119,14 @@ public class UIRadar : MonoBehaviour
 
             }
 
-            _blipData[i].blipObj.transform.localPosition = effectivePos;
+            _blipData[i].BlipObject.transform.localPosition = effectivePos;
 
-            UISprite blipSprite = _blipData[i].blipObj.GetComponent<UISprite>();
+            UISprite blipSprite = _blipData[i].BlipObject.GetComponent<UISprite>();
             blipSprite.spriteName = "MinimapDot";
             blipSprite.depth = 9;
-            blipSprite.width = Mathf.RoundToInt(scaleK * _blipData[i].blipScale * zoomLevel);
-            blipSprite.height = Mathf.RoundToInt(scaleK * _blipData[i].blipScale * zoomLevel);
-            blipSprite.color = _blipData[i].blipColor;
+            blipSprite.width = Mathf.RoundToInt(scaleK * _blipData[i].BlipScale * zoomLevel);
+            blipSprite.height = Mathf.RoundToInt(scaleK * _blipData[i].BlipScale * zoomLevel);
+            blipSprite.color = _blipData[i].BlipColor;
 
          }
       }
@@ -139,8 +139,8 @@ public class UIRadar : MonoBehaviour
    void SetBlipStateAtPos(bool active, int id)
    {
       if (_blipData.Count <= id) return;
-      NGUITools.SetActive(_blipData[id].blipObj, active);
-      _blipData[id].blipActive = active;
+      NGUITools.SetActive(_blipData[id].BlipObject, active);
+      _blipData[id].BlipActive = active;
    }
 
    public void SetBlip(int blipID, EnemyAI blipEnemyAI, EnemyAI.AIState enemyState)
@@ -170,18 +170,18 @@ public class UIRadar : MonoBehaviour
         if (currBlipID >= 0)
         {
             // Reusing the entry keeps one sprite per blipID; a removed blip comes back here.
-            _blipData[currBlipID].blipActive = true;
-            NGUITools.SetActive(_blipData[currBlipID].blipObj, true);
-            _blipData[currBlipID].blipColor = newBlipColor;
+            _blipData[currBlipID].BlipActive = true;
+            NGUITools.SetActive(_blipData[currBlipID].BlipObject, true);
+            _blipData[currBlipID].BlipColor = newBlipColor;
         }
         else
         {
             //if it doesnt exist
             GameObject aBlip = NGUITools.AddChild(gameObject, blip);
-            _blipData.Add(new BlipData(blipID, blipEnemyAI, aBlip));
+            _blipData.Add(new StoredBlipData(blipID, blipEnemyAI, aBlip));
 
             currBlipID = GetBlipID(blipID);
-            _blipData[currBlipID].blipColor = newBlipColor;
+            _blipData[currBlipID].BlipColor = newBlipColor;
 
         }
 
@@ -195,7 +195,7 @@ public class UIRadar : MonoBehaviour
    {
       for (int i = 0; i < _blipData.Count; i++)
       {
-         if (_blipData[i].blipID == blipID)
+         if (_blipData[i].BlipID == blipID)
          {
             return i;
          }
@@ -210,8 +210,8 @@ public class UIRadar : MonoBehaviour
       {
          // Shrinks by one per second of frame time, clamped to 1..2, so any larger scale eases
          // down to 1.
-         _blipData[i].blipScale -= Time.deltaTime;
-         _blipData[i].blipScale = Mathf.Clamp(_blipData[i].blipScale, 1, 2);
+         _blipData[i].BlipScale -= Time.deltaTime;
+         _blipData[i].BlipScale = Mathf.Clamp(_blipData[i].BlipScale, 1, 2);
       }
    }
 
@@ -222,7 +222,7 @@ public class UIRadar : MonoBehaviour
       {
          // Hides the blip but keeps its entry and object for reuse by SetBlip.
          SetBlipStateAtPos(false, thisBlipId);
-         _blipData[thisBlipId].blipActive = false;
+         _blipData[thisBlipId].BlipActive = false;
       }
    }
 
@@ -230,10 +230,10 @@ public class UIRadar : MonoBehaviour
    {
       for (int i = 0; i < _blipData.Count; i++) { RemoveBlip(i); }
 
-      foreach (BlipData blip in _blipData)
+      foreach (StoredBlipData blip in _blipData)
       {
-         NGUITools.SetActive(blip.blipObj, false);
-         NGUITools.Destroy(blip.blipObj);
+         NGUITools.SetActive(blip.BlipObject, false);
+         NGUITools.Destroy(blip.BlipObject);
       }
 
       _blipData.Clear();
