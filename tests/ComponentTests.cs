@@ -14,12 +14,12 @@ public class ComponentTests : GameTest
 		Assert.Equal("(0.0, 22.5, 0.0)", ahead.transform.localPosition.ToString());
 		Assert.Equal(new Color(0, 1, 0), ahead.color);
 		Assert.Equal(22, ahead.width);
-		All<EnemyAI>()[0].transform.position = new Vector3(200, 0, 1000);
+		All<EnemyAI>()[0].transform.position = new Vector3(1200, 0, -30);
 		Play("wait 0.1");
-		Assert.Equal("(0.0, 165.0, 0.0)", ahead.transform.localPosition.ToString());
+		Assert.Equal("(165.0, 0.0, 0.0)", ahead.transform.localPosition.ToString());
 		Find<UIRadar>("Radar").doRotate = true;
 		Play("drag LeftInput 720 0", "wait 0.1");
-		Assert.Equal("(-165.0, 0.0, 0.0)", ahead.transform.localPosition.ToString());
+		Assert.Equal("(0.0, 165.0, 0.0)", ahead.transform.localPosition.ToString());
 	}
 
 	[Fact]
