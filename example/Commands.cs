@@ -34,6 +34,10 @@ public static class Commands
 				default: output.WriteLine("commands: click NAME, drag NAME DX DY, slide NAME V, key NAME, wait S, show, quit"); break;
 			}
 		}
+		catch (System.Reflection.TargetInvocationException e)
+		{
+			Debug.LogException(e.InnerException);
+		}
 		catch (Exception e) when (e is IndexOutOfRangeException || e is FormatException || e is ArgumentException || e is NullReferenceException)
 		{
 			output.WriteLine("cannot do '" + line + "': " + e.Message);

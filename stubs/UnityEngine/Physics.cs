@@ -117,11 +117,8 @@ namespace UnityEngine
 	// No clips: playing one shows the child object of that name and hides its siblings, as the game's window clips do.
 	public class Animation : Behaviour
 	{
-		string _playing;
-
 		public bool Play(string animation)
 		{
-			_playing = animation;
 			Transform shown = transform.Cast<Transform>().FirstOrDefault(child => child.name == animation);
 			if (shown == null) return false;
 			foreach (Transform child in transform)
