@@ -51,7 +51,6 @@ public class EnemyAI : MonoBehaviour {
 		if (_health > 0)
 			return;
 
-		_isStopped = true;
 		SetState (AIState.Dead);
 		_gameManager.SetEnemyDead (gameObject.GetInstanceID ());
 	}

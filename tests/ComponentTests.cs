@@ -157,12 +157,12 @@ public class ComponentTests : GameTest
 		bagSlot.SendMessage("OnClick", SendMessageOptions.RequireReceiver);
 		Frames(1);
 		Assert.Equal("/Sword", weaponSlot.label.text + "/" + bagSlot.label.text);
-		Assert.Equal(0, hand.transform.childCount);
+		Assert.Empty(hand.transform.Cast<Transform>());
 		GameObject randomButton = Make("Random", typeof(EquipRandomItem));
 		randomButton.GetComponent<EquipRandomItem>().equipment = equipment;
 		randomButton.SendMessage("OnClick", SendMessageOptions.RequireReceiver);
 		Frames(1);
 		Assert.Equal("Sword", weaponSlot.label.text);
-		Assert.Equal(1, hand.transform.childCount);
+		Assert.Single(hand.transform.Cast<Transform>());
 	}
 }

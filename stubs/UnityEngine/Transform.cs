@@ -71,8 +71,6 @@ namespace UnityEngine
 
 		public void LookAt(Vector3 worldPosition) { rotation = Quaternion.LookRotation(worldPosition - position); }
 
-		public int childCount { get { return _children.Count; } }
-
 		public IEnumerator GetEnumerator() { return _children.ToArray().GetEnumerator(); }
 	}
 }
