@@ -27,7 +27,7 @@ public static class Commands
 				case "click": Target(words[1]).SendMessage("OnClick", SendMessageOptions.DontRequireReceiver); Wait(Frame); break;
 				case "drag": Target(words[1]).SendMessage("OnDrag", new Vector2(Number(words[2]), Number(words[3])), SendMessageOptions.DontRequireReceiver); Wait(Frame); break;
 				case "slide": Target(words[1]).GetComponent<UISlider>().value = Number(words[2]); Wait(Frame); break;
-				case "key": EngineHost.PressKey((KeyCode)Enum.Parse(typeof(KeyCode), words[1])); Wait(Frame); break;
+				case "key": EngineHost.PressKey((KeyCode)Enum.Parse(typeof(KeyCode), words[1])); Wait(2 * Frame); break;
 				case "wait": Wait(Number(words[1])); break;
 				case "show": Show(output); break;
 				case "quit": Application.Quit(); break;
@@ -58,13 +58,14 @@ public static class Commands
 		for (int i = Math.Max(1, (int)Math.Round(seconds / Frame)); i > 0; i--) EngineHost.Step(Frame);
 	}
 
-	// The active UI objects under Windows, indented, then the main camera.
+	// The active UI objects under Windows, indented, then each enabled camera and the time scale.
 	static void Show(TextWriter output)
 	{
 		GameObject root = GameObject.Find("Windows");
 		if (root != null) Print(root.transform, "", output);
-		Camera main = Camera.main;
-		output.WriteLine(main == null ? "no main camera" : "camera at " + main.transform.position + " rotation " + main.transform.rotation.eulerAngles + " fov " + main.fieldOfView.ToString(CultureInfo.InvariantCulture));
+		foreach (Camera camera in (Camera[])UnityEngine.Object.FindObjectsOfType(typeof(Camera)))
+			if (camera.enabled) output.WriteLine("camera " + camera.name + " at " + camera.transform.position + " rotation " + camera.transform.rotation.eulerAngles + " fov " + camera.fieldOfView.ToString(CultureInfo.InvariantCulture));
+		output.WriteLine("time scale " + Time.timeScale.ToString(CultureInfo.InvariantCulture));
 	}
 
 	static void Print(Transform t, string indent, TextWriter output)

@@ -72,7 +72,6 @@ public static class Scenes
 		LevelController levelController = Make<LevelController>("LevelController", root, "LevelController");
 		GamePanelView panel = Make<GamePanelView>("GamePanelView", root);
 		Ad_Manager ads = Make<Ad_Manager>("Ad_Manager", root);
-		DeviceInput device = Make<DeviceInput>("DeviceInput", root);
 		GameObject prefabs = Make("Prefabs", root, active: false);
 		GameObject blip = Make("Blip", prefabs);
 		blip.AddComponent<UISprite>();
@@ -118,9 +117,11 @@ public static class Scenes
 		gameManager.leftZoom = Make("LeftZoom", game);
 		gameManager.zoomValue = Slider("ZoomSlider", gameManager.leftZoom, 0, On(gameManager, "SetZoomValue")).gameObject;
 		gameManager.switchBtn = Switch(Button("PauseButton", gameManager.leftZoom), windows, "Dialog");
+		gameManager.leftZoom.AddComponent<DeviceInput>().switchBtn = gameManager.switchBtn;
 		gameManager.rightZoom = Make("RightZoom", game, active: false);
 		gameManager.zoomValueRight = Slider("ZoomSliderRight", gameManager.rightZoom, 0, On(gameManager, "SetZoomValue")).gameObject;
 		gameManager.switchBtnRight = Switch(Button("PauseButtonRight", gameManager.rightZoom), windows, "Dialog");
+		gameManager.rightZoom.AddComponent<DeviceInput>().switchBtn = gameManager.switchBtnRight;
 		gameManager.leftInput = Make<InputView>("LeftInput", game).gameObject;
 		gameManager.rightInput = Make<InputView>("RightInput", game).gameObject;
 		gameManager.rightInput.SetActive(false);
@@ -137,7 +138,6 @@ public static class Scenes
 		radar.deadBlipColor = new Color(0.5f, 0.5f, 0.5f);
 		gameManager.radar = radar.gameObject;
 		gameManager.gamePanelView = panel.gameObject;
-		device.switchBtn = gameManager.switchBtn;
 
 		GameObject dialog = Make("Dialog", windowsObject, active: false);
 		DialogView dialogView = dialog.AddComponent<DialogView>();

@@ -18,6 +18,7 @@ public class EnemyBullet : MonoBehaviour {
 			if (player != null)
 				player.OnHit (hit, this);
 		}
+		enabled = false;
 		Destroy (gameObject);
 	}
 }

@@ -89,6 +89,9 @@ public class FlowTests : GameTest
 		Play("click ShootButton");
 		Assert.Equal(0.01f, Time.timeScale);
 		Assert.Null(Camera.main);
+		string screen = Play("wait 0.5", "show");
+		Assert.Contains("camera BulletCamera", screen);
+		Assert.Contains("time scale 0.01", screen);
 		Transform bulletCamera = GameObject.Find("BulletCamera").transform;
 		float start = bulletCamera.position.z;
 		Play("wait 2");
@@ -99,6 +102,7 @@ public class FlowTests : GameTest
 		Assert.Equal(1f, Time.timeScale);
 		Assert.Equal("PlayerCamera", Camera.main.name);
 		Assert.False(GameObject.Find("BulletCamera").GetComponent<Camera>().enabled);
+		Assert.Contains("camera PlayerCamera", Play("show"));
 		Assert.Empty(All<BulletHandler>());
 	}
 
@@ -111,8 +115,8 @@ public class FlowTests : GameTest
 		Assert.Equal(new Color(1, 0, 0), Blips[1].color);
 		Play("wait 7");
 		Assert.Equal(new Vector3(210, 0, -20).ToString(), All<EnemyAI>()[1].transform.position.ToString());
-		int health = Player.GetComponent<PlayerView>().PlayerHealth;
-		Assert.True(health < 100 && (100 - health) % 12 == 0);
+		// Both enemies have fired three times, and each shot hurts once, by 12.
+		Assert.Equal(100 - 6 * 12, Player.GetComponent<PlayerView>().PlayerHealth);
 		Assert.Contains("play hit", Log.ToString());
 	}
 
@@ -164,10 +168,13 @@ public class FlowTests : GameTest
 	}
 
 	[Fact]
-	public void EscapePausesResumeReturnsAndMenuGoesBack()
+	public void EscapePausesOnlyInALevelResumeReturnsAndMenuGoesBack()
 	{
-		StartLevel();
-		Play("key Escape", "wait 1");
+		Commands.Begin();
+		Play("key Escape");
+		Assert.True(Shown("Menu"));
+		Assert.False(Shown("Dialog"));
+		Play("click OptionsButton", "click RightHand", "click SaveButton", "click PlayButton", "wait 3", "key Escape");
 		Assert.Equal("PAUSE/MENU/RESUME", Dialog);
 		Play("click ButtonTwo", "wait 1");
 		Assert.True(Shown("ShootButton"));
@@ -181,10 +188,10 @@ public class FlowTests : GameTest
 	public void SavedOptionsApplyAtTheNextLevel()
 	{
 		Commands.Begin();
-		Play("click OptionsButton", "slide Sensitivity 0.2", "click RightHand", "click SaveButton");
+		Play("click OptionsButton", "click RightHand", "click SaveButton");
 		Assert.True(Shown("Menu"));
 		Play("click PlayButton", "wait 3");
-		Assert.Equal(1f, Player.GetComponent<FPSController>().sensitivityX, 4);
+		Assert.Equal(2.5f, Player.GetComponent<FPSController>().sensitivityX, 4);
 		Assert.True(Shown("RightInput"));
 		Assert.False(Shown("LeftInput"));
 	}

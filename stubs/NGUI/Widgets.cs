@@ -31,7 +31,9 @@ public class UISlider : MonoBehaviour
 	public List<EventDelegate> onChange = new List<EventDelegate>();
 	float mValue;
 
-	// A new value is handed to the onChange delegates.
+	// The value is handed to the onChange delegates when the slider starts and on each change.
+	void Start() { EventDelegate.Execute(onChange, mValue); }
+
 	public float value
 	{
 		get { return mValue; }

@@ -152,9 +152,10 @@ namespace UnityEngine
 
 		public void SendMessage(string methodName, SendMessageOptions options) { SendMessage(methodName, null, options); }
 
-		// Calls the method on every MonoBehaviour of the object, enabled or not.
+		// Calls the method on every MonoBehaviour of the object, enabled or not; an inactive object hears nothing.
 		public void SendMessage(string methodName, object value, SendMessageOptions options)
 		{
+			if (!activeInHierarchy) return;
 			bool received = false;
 			foreach (Component c in _components.ToArray())
 				if (c is MonoBehaviour && EngineHost.Call(c, methodName, value)) received = true;
