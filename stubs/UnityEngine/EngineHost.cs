@@ -83,7 +83,7 @@ namespace UnityEngine
 			{
 				more = false;
 				foreach (MonoBehaviour m in _behaviours.ToArray())
-					if (m._awoken && !m._started && !m._destroyed && m._enabled && m.gameObject.activeInHierarchy)
+					if (m._awoken && !m._started && Running(m))
 					{
 						m._started = more = true;
 						Call(m, "Start");
