@@ -185,7 +185,7 @@ public static class Scenes
 	}
 
 	// Each level: the player at shootPoint_n facing +z, an enemy straight ahead with its head at the camera's
-	// height, and one to the side that patrols between two points and has a cover point at 45 degrees.
+	// height (its hit boxes' objects sit at its feet, 1.5 below the point that a head-shot bullet flies to), and one to the side that patrols between two points and has a cover point at 45 degrees.
 	public static void Level(int firstId)
 	{
 		GameObject prefabs = Make("Prefabs", active: false);
@@ -209,8 +209,7 @@ public static class Scenes
 		Box(body, new Vector3(0, 0.75f, 0), new Vector3(0.8f, 1.5f, 0.5f)).gameObject.AddComponent<USHit_Body>();
 		GameObject head = Make("Head", enemy);
 		head.layer = EnemyLayer;
-		head.transform.localPosition = new Vector3(0, 1.6f, 0);
-		Box(head, Vector3.zero, new Vector3(0.5f, 0.5f, 0.5f)).gameObject.AddComponent<USHit_Head>();
+		Box(head, new Vector3(0, 1.6f, 0), new Vector3(0.5f, 0.5f, 0.5f)).gameObject.AddComponent<USHit_Head>();
 
 		LevelDataLoader loader = Make<LevelDataLoader>("DataLoader", null, "DataLoader");
 		loader.player = player;

@@ -16,7 +16,7 @@ public class BulletHandler : MonoBehaviour {
 	
 	private bool _detected = true;
 
-	private float _currentAng;
+	private float _currentDistance;
 
     private RaycastHit _hit;
     
@@ -91,7 +91,7 @@ public class BulletHandler : MonoBehaviour {
 
         if (_bulletHiter.GetType() == typeof(USHit_Body))
         {
-            _bulletHiter.OnHit(this);
+            // BulletDestroy hands the hit to _bulletHiter.
             BulletDestroy();
             _cameraPresent.Shoot();
             return;
@@ -123,9 +123,9 @@ public class BulletHandler : MonoBehaviour {
 	{
         if (_cameraPresent.IsPresent)
         {
-            // Angle in degrees between the two positions as vectors from the world origin.
-            _currentAng = Vector3.Angle(transform.position, pos);
-            if (_currentAng <= 1)
+            // The bullet is removed once it is within one unit of the target point.
+            _currentDistance = Vector3.Distance(transform.position, pos);
+            if (_currentDistance <= 1)
                 BulletDestroy();
         }
 	}

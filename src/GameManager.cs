@@ -211,6 +211,7 @@ public class GameManager : MonoBehaviour {
 	}
 	
 	private void CongratulationsDialog () {
+		_isInput = false;
 		_dialogModel.SetCongratulationsDialog ();
 		_windowController.SetCongratulationsWindow (new EventDelegate (this, "MoreGames"));
 		SwitchToDialog ();

@@ -132,7 +132,7 @@ public class RadarManager : MonoBehaviour
 	{
 		for (int i = 0; i < BlipData.Count; i++)
 		{
-			RemoveBlip(i);
+			RemoveBlip(BlipData[i].BlipID);
 		}
 		BlipData.Clear();
 	}

@@ -57,6 +57,10 @@ public class ComponentTests : GameTest
 		radar.RemoveBlip(4);
 		Frames(1);
 		Assert.False(blip.gameObject.activeSelf);
+		radar.SetBlip(4, ai, EnemyAI.AIState.SeenPlayer);
+		radar.ClearBlips();
+		Frames(1);
+		Assert.False(blip.gameObject.activeSelf);
 	}
 
 	[Fact]

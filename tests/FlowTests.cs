@@ -75,8 +75,12 @@ public class FlowTests : GameTest
 	public void BodyShotKillsAndAlertsTheOthers()
 	{
 		StartLevel();
+		// At half the health a bullet, the first body shot wounds and the second kills.
+		Player.GetComponent<GunHanddle>().bullet.GetComponent<BulletHandler>().damage = 50;
 		Play("drag LeftInput 0 -8", "click ShootButton", "wait 0.2");
 		Assert.Contains("Object name = Body", Log.ToString());
+		Assert.NotEqual(Dead, Blips[0].color);
+		Play("click ShootButton", "wait 0.2");
 		Assert.Equal(Dead, Blips[0].color);
 		Assert.All(All<EnemyAI>(), enemy => Assert.True(enemy.playerInSight));
 		Assert.Equal(1f, Time.timeScale);
@@ -99,6 +103,8 @@ public class FlowTests : GameTest
 		Assert.NotEqual(Dead, Blips[0].color);
 		Play("wait 4");
 		Assert.Equal(Dead, Blips[0].color);
+		// The camera followed the bullet to within a unit of the head at z 0 before it was removed.
+		Assert.True(bulletCamera.position.z > -2.5);
 		Assert.Equal(1f, Time.timeScale);
 		Assert.Equal("PlayerCamera", Camera.main.name);
 		Assert.False(GameObject.Find("BulletCamera").GetComponent<Camera>().enabled);

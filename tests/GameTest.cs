@@ -55,7 +55,7 @@ public abstract class GameTest : IDisposable
 	// A head shot on the enemy ahead, then one on the other at its cover.
 	protected static void KillBoth()
 	{
-		Play("click ShootButton", "wait 8", "drag LeftInput 360 0", "wait 1", "click ShootButton", "wait 8");
+		Play("click ShootButton", "wait 8", "drag LeftInput 360 0", "wait 2", "click ShootButton", "wait 8");
 	}
 
 	protected static GameObject Make(string name, params Type[] components)
