@@ -126,8 +126,10 @@ public class GameManager : MonoBehaviour {
 			_dialogModel.ResetDialod ();
 		}
 		else {
-			_isInput = true;
+			// Input comes back after SetView, whose zoom reset moves the zoom slider before the new
+			// player's view is found.
 			SetView ();
+			_isInput = true;
 			_dialogModel.SetPauseDialog();
 			_windowController.SetPauseWindow();
 		}	  

@@ -130,6 +130,7 @@ public class FlowTests : GameTest
 	public void KillingTheLastEnemyWinsSavesAndNextLoadsLevelOne()
 	{
 		StartLevel();
+		Play("click ZoomButton", "slide ZoomSlider 0.5");
 		KillBoth();
 		Play("wait 1.5");
 		Assert.Equal("WIN/MENU/NEXT", Dialog);
@@ -138,6 +139,10 @@ public class FlowTests : GameTest
 		Assert.Contains("interstitial shown", Log.ToString());
 		Assert.Equal(1, GameObject.FindGameObjectWithTag("LoadController").GetComponent<LoadController>().currentLevelId);
 		Assert.True(Shown("ShootButton"));
+		// The scope of the won level is closed and the new level's view answers the pad.
+		Assert.False(Shown("Scope"));
+		Play("drag LeftInput 80 0");
+		Assert.Equal("(0.0, 10.0, 0.0)", Camera.main.transform.rotation.eulerAngles.ToString());
 	}
 
 	[Fact]
