@@ -185,7 +185,8 @@ public static class Scenes
 	}
 
 	// Each level: the player at shootPoint_n facing +z, an enemy straight ahead with its head at the camera's
-	// height (its hit boxes' objects sit at its feet, 1.5 below the point that a head-shot bullet flies to), and one to the side that patrols between two points and has a cover point at 45 degrees.
+	// height (its hit boxes' objects sit at its feet, 1.5 below the point that a head-shot bullet flies to), and
+	// one to the side that patrols between two points and has a cover point at 45 degrees.
 	public static void Level(int firstId)
 	{
 		GameObject prefabs = Make("Prefabs", active: false);
