@@ -2,7 +2,7 @@ using System.Linq;
 using UnityEngine;
 using Xunit;
 
-// The game's jobs, played through the start's scenes and commands.
+// What a player does, played through the start's scenes and commands.
 public class FlowTests : GameTest
 {
 	static readonly Color Dead = new Color(0.5f, 0.5f, 0.5f);

@@ -1,7 +1,7 @@
 using UnityEngine;
 using Xunit;
 
-// The rules that the jobs rest on: progress, options, sensitivity and the retry counter.
+// The rules that play rests on: progress, options, sensitivity and the retry counter.
 public class RuleTests : GameTest
 {
 	static LevelModel Levels { get { return GameObject.FindGameObjectWithTag("LevelModel").GetComponent<LevelModel>(); } }
