@@ -20,7 +20,7 @@ public class BulletHandler : MonoBehaviour {
 
     private RaycastHit _hit;
     
-	private Vector3 pos = Vector3.zero;
+	private Vector3 _targetPoint = Vector3.zero;
 
     private CameraPresent _cameraPresent;
 
@@ -81,8 +81,8 @@ public class BulletHandler : MonoBehaviour {
 
 		// Target point sits 1.5 units above the hit object's origin; Update measures the bullet
 		// against it.
-		pos = _hit.transform.position;
-		pos.y += 1.5f;
+		_targetPoint = _hit.transform.position;
+		_targetPoint.y += 1.5f;
 
 		ai.StopEnemy();
 		// Marks the hit as handled so the ray is not cast again on later steps.
@@ -124,7 +124,7 @@ public class BulletHandler : MonoBehaviour {
         if (_cameraPresent.IsPresent)
         {
             // The bullet is removed once it is within one unit of the target point.
-            _currentDistance = Vector3.Distance(transform.position, pos);
+            _currentDistance = Vector3.Distance(transform.position, _targetPoint);
             if (_currentDistance <= 1)
                 BulletDestroy();
         }
