@@ -288,9 +288,8 @@ public class GameManager : MonoBehaviour {
 
 	public void SetEnemyAlive (GameObject enemy, EnemyAI.AIState state) {
 		if (_enemys == null) {
-			List<GameObject> enemiesList = new List<GameObject>();
-			enemiesList.Add(enemy);
-			_enemys = enemiesList;			
+			_enemys = new List<GameObject>();
+			_enemys.Add(enemy);
 		} else
 			_enemys.Add(enemy);
 

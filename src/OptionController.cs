@@ -10,7 +10,7 @@ public class OptionController : MonoBehaviour {
 		
 		gamePanelView.SetSensitivity (optionModel.Sensitivity);
 		// Only a stored 0 gives true; any other value gives false.
-		bool hand = optionModel.Hand == 0 ? true : false;
-		gamePanelView.SetHand (hand);
+		bool isLeft = optionModel.Hand == 0;
+		gamePanelView.SetHand (isLeft);
 	}
 }
