@@ -11,9 +11,9 @@ public class FlyCam : MonoBehaviour {
  
     void Update(){
         if(WaypointCam.waypoints.Length > 0){
-            Vector3 waypointRelativePos = transform.InverseTransformPoint( new Vector3( WaypointCam.waypoints[currentWaypoint].position.x, WaypointCam.waypoints[currentWaypoint].position.y, WaypointCam.waypoints[currentWaypoint].position.z ));
-            Vector3 targetDir = new Vector3(WaypointCam.waypoints[currentWaypoint].position.x, WaypointCam.waypoints[currentWaypoint].position.y, WaypointCam.waypoints[currentWaypoint].position.z);
-            Quaternion targetRotation = Quaternion.LookRotation(targetDir - transform.position);
+            Vector3 waypointRelativePos = transform.InverseTransformPoint( WaypointCam.waypoints[currentWaypoint].position );
+            Vector3 targetPos = WaypointCam.waypoints[currentWaypoint].position;
+            Quaternion targetRotation = Quaternion.LookRotation(targetPos - transform.position);
             transform.rotation = Quaternion.Slerp(transform.rotation, targetRotation, Time.deltaTime * rotateSpeed);
             // Moving along its own facing makes the path curve toward each point as the Slerp
             // turns it.
