@@ -15,18 +15,18 @@ public class SimpleController : MonoBehaviour {
 	void Update () {
 		
 		if (Input.GetKey(KeyCode.UpArrow))
-			transform.position += new Vector3(0,0,1) * Speed * Time.deltaTime;
+			transform.position += Vector3.forward * Speed * Time.deltaTime;
 
 		if (Input.GetKey(KeyCode.DownArrow))
-			transform.position += new Vector3(0,0,-1) * Speed * Time.deltaTime;
+			transform.position += Vector3.back * Speed * Time.deltaTime;
 
 		if (Input.GetKey(KeyCode.LeftArrow))
-			transform.position += new Vector3(-1,0,0) * Speed * Time.deltaTime;
+			transform.position += Vector3.left * Speed * Time.deltaTime;
 
 		// Keys add up: two perpendicular keys at Speed 3 give about 4.24 units per second, and
 		// opposite keys cancel.
 		if (Input.GetKey(KeyCode.RightArrow))
-			transform.position += new Vector3(1,0,0) * Speed * Time.deltaTime;
+			transform.position += Vector3.right * Speed * Time.deltaTime;
 
 	}
 }

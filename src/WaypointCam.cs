@@ -5,7 +5,7 @@ public class WaypointCam : MonoBehaviour {
     /// Static so FlyCam reads it directly; the last WaypointCam to assign it wins.
     /// </summary>
     public static Transform[] waypoints;
-    public Color WaypointsColor = new Color(1,0,0,1);
+    public Color WaypointsColor = Color.red;
     public bool draw = true;
  
     void Awake(){
