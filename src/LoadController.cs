@@ -57,8 +57,8 @@ public class LoadController : MonoBehaviour {
 		_currentLevelLocation = _levelModel.Location;
 		yield return new WaitForSeconds(1f);
 		// Loads by scene index, so the location (1 or 2) must match the build order.
-		AsyncOperation _async = Application.LoadLevelAsync (_levelModel.Location);
-		yield return _async;
+		AsyncOperation asyncOperation = Application.LoadLevelAsync (_levelModel.Location);
+		yield return asyncOperation;
 		Handheld.StopActivityIndicator();	
 	}
 

@@ -39,8 +39,8 @@ public class UIRadar : MonoBehaviour
       if (_player != null) return;
       ClearBlips();
 
-      GameObject LevelDataLoader = GameObject.FindGameObjectWithTag("DataLoader");
-      GameObject playerObj = LevelDataLoader.GetComponent<LevelDataLoader>().Player;
+      GameObject dataLoaderObj = GameObject.FindGameObjectWithTag("DataLoader");
+      GameObject playerObj = dataLoaderObj.GetComponent<LevelDataLoader>().Player;
 
       _player = playerObj.GetComponent<PlayerDamage>();
    }

@@ -71,18 +71,18 @@ public class WindowController : MonoBehaviour
         if(Ad_Manager.counter >= 2){
             Ad_Manager.counter = 0;
 
-            UIButton _button = showAdBtn.GetComponent<UIButton>();
+            UIButton button = showAdBtn.GetComponent<UIButton>();
             _eventDelegate = new EventDelegate(this,"ShowAd");
-            _button.onClick.Add(_eventDelegate);
+            button.onClick.Add(_eventDelegate);
         }
     }
     public void SetWinWindow()
     {
         _windowModel.SetWinDialog();
 
-        UIButton _button = showAdBtn.GetComponent<UIButton>();
+        UIButton button = showAdBtn.GetComponent<UIButton>();
         _eventDelegate = new EventDelegate(this,"ShowAd");
-        _button.onClick.Add(_eventDelegate);
+        button.onClick.Add(_eventDelegate);
 
     }
     public void SetPauseWindow()
@@ -121,7 +121,7 @@ public class WindowController : MonoBehaviour
     {
         adManger.ShowInterstitial ();
 
-        UIButton _button = showAdBtn.GetComponent<UIButton>();
-        _button.onClick.Remove(_eventDelegate);
+        UIButton button = showAdBtn.GetComponent<UIButton>();
+        button.onClick.Remove(_eventDelegate);
     }
 }

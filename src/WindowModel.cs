@@ -79,8 +79,8 @@ public class WindowModel : MonoBehaviour
 
         if(_eventDelegate != null)
         {
-            UIButton _button = buttonMore.GetComponent<UIButton>();
-            _button.onClick.Remove (_eventDelegate);
+            UIButton button = buttonMore.GetComponent<UIButton>();
+            button.onClick.Remove (_eventDelegate);
 
             UIPlayAnimation[] pa = buttonMore.GetComponents<UIPlayAnimation>();
             for (int i = 0; i < pa.Length; i++) {
@@ -110,8 +110,8 @@ public class WindowModel : MonoBehaviour
     public void SetCongratulationsDialog(EventDelegate eventDelegate)
     {
         _eventDelegate = eventDelegate;
-        UIButton _button = buttonMore.GetComponent<UIButton>();
-        _button.onClick.Add(_eventDelegate);
+        UIButton button = buttonMore.GetComponent<UIButton>();
+        button.onClick.Add(_eventDelegate);
 
         UIPlayAnimation[] pa = buttonMore.GetComponents<UIPlayAnimation>();
         for (int i = 0; i < pa.Length; i++) {
