@@ -1,7 +1,6 @@
 using System;
 using UnityEngine;
 using Random = UnityEngine.Random;
-using Action = System.Action;
 using Debug = UnityEngine.Debug;
 
 public class PlayerDamage : MonoBehaviour {			
