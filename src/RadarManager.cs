@@ -50,7 +50,7 @@ public class RadarManager : MonoBehaviour
 	}
 	
 	// Find set blip with the given ID
-	public int GetBlipID(int BlipID)
+	public int GetBlipIndex(int BlipID)
 	{
 		// Search for blip based on ID
 		for (int i = 0; i < BlipData.Count; i++)
@@ -76,7 +76,7 @@ public class RadarManager : MonoBehaviour
 		}
 		
 		// Check for existing blip
-		int ReturnedBlip = GetBlipID(BlipID);
+		int ReturnedBlip = GetBlipIndex(BlipID);
 
 		Color ThisBlipColor = IdleBlipColor;
 		switch (EnemyState)
@@ -107,7 +107,7 @@ public class RadarManager : MonoBehaviour
 			// Create a new blip
 			var NewBlipObject = NGUITools.AddChild(this.gameObject, BlipTemplate);
 			BlipData.Add(new StoredBlipData(BlipID, BlipEnemyHandler, NewBlipObject));
-			ReturnedBlip = GetBlipID(BlipID);
+			ReturnedBlip = GetBlipIndex(BlipID);
 			
 			// Blip inherits enemy color
 			BlipData[ReturnedBlip].BlipColor = ThisBlipColor;
@@ -118,7 +118,7 @@ public class RadarManager : MonoBehaviour
 	public void RemoveBlip(int BlipID)
 	{
 		// Check for existing blip
-		int ReturnedBlip = GetBlipID(BlipID);
+		int ReturnedBlip = GetBlipIndex(BlipID);
 		if (ReturnedBlip >= 0)
 		{
 			SetBlipStateAtPos(false, ReturnedBlip);
@@ -140,26 +140,26 @@ public class RadarManager : MonoBehaviour
 	// Set given blip state
 	private void SetBlipState(bool Active, int ID)
 	{
-		SetBlipStateAtPos(Active, GetBlipID(ID));
+		SetBlipStateAtPos(Active, GetBlipIndex(ID));
 	}
 	
 	// Set associated blip state at position
-	private void SetBlipStateAtPos(bool Active, int ID)
+	private void SetBlipStateAtPos(bool Active, int Index)
 	{
 		// Check for existing blip in list
-		if (BlipData.Count <= ID)
+		if (BlipData.Count <= Index)
 		{
 			return;
 		}
 		
-		NGUITools.SetActive(BlipData[ID].BlipObject, Active);
+		NGUITools.SetActive(BlipData[Index].BlipObject, Active);
 		
-		BlipData[ID].BlipActive = Active;
+		BlipData[Index].BlipActive = Active;
 	}
 
 	public void SetBlipAggro(int BlipID)
 	{
-		int index = GetBlipID(BlipID);
+		int index = GetBlipIndex(BlipID);
 		if(index >= 0)
 		{
 			BlipData[index].BlipScale =  2;

@@ -136,18 +136,18 @@ public class UIRadar : MonoBehaviour
       
    }
 
-   void SetBlipStateAtPos(bool active, int id)
+   void SetBlipStateAtPos(bool active, int index)
    {
-      if (_blipData.Count <= id) return;
-      NGUITools.SetActive(_blipData[id].BlipObject, active);
-      _blipData[id].BlipActive = active;
+      if (_blipData.Count <= index) return;
+      NGUITools.SetActive(_blipData[index].BlipObject, active);
+      _blipData[index].BlipActive = active;
    }
 
    public void SetBlip(int blipID, EnemyAI blipEnemyAI, EnemyAI.AIState enemyState)
    {
         SetPlayer();
         //Try to find pre-existing blip id
-        int currBlipID = GetBlipID(blipID);
+        int blipIndex = GetBlipIndex(blipID);
         // States not listed keep the idle colour.
         Color newBlipColor = idleBlipColor;
         switch (enemyState)
@@ -167,12 +167,12 @@ public class UIRadar : MonoBehaviour
         }
 
         //if it exists
-        if (currBlipID >= 0)
+        if (blipIndex >= 0)
         {
             // Reusing the entry keeps one sprite per blipID; a removed blip comes back here.
-            _blipData[currBlipID].BlipActive = true;
-            NGUITools.SetActive(_blipData[currBlipID].BlipObject, true);
-            _blipData[currBlipID].BlipColor = newBlipColor;
+            _blipData[blipIndex].BlipActive = true;
+            NGUITools.SetActive(_blipData[blipIndex].BlipObject, true);
+            _blipData[blipIndex].BlipColor = newBlipColor;
         }
         else
         {
@@ -180,8 +180,8 @@ public class UIRadar : MonoBehaviour
             GameObject aBlip = NGUITools.AddChild(gameObject, blip);
             _blipData.Add(new StoredBlipData(blipID, blipEnemyAI, aBlip));
 
-            currBlipID = GetBlipID(blipID);
-            _blipData[currBlipID].BlipColor = newBlipColor;
+            blipIndex = GetBlipIndex(blipID);
+            _blipData[blipIndex].BlipColor = newBlipColor;
 
         }
 
@@ -191,7 +191,7 @@ public class UIRadar : MonoBehaviour
    /// <summary>
    /// Linear search returning the list index for blipID, or -1 if absent.
    /// </summary>
-   public int GetBlipID(int blipID)
+   public int GetBlipIndex(int blipID)
    {
       for (int i = 0; i < _blipData.Count; i++)
       {
@@ -217,12 +217,12 @@ public class UIRadar : MonoBehaviour
 
    public void RemoveBlip(int blipID)
    {
-      int thisBlipId = GetBlipID(blipID);
-      if (thisBlipId >= 0)
+      int blipIndex = GetBlipIndex(blipID);
+      if (blipIndex >= 0)
       {
          // Hides the blip but keeps its entry and object for reuse by SetBlip.
-         SetBlipStateAtPos(false, thisBlipId);
-         _blipData[thisBlipId].BlipActive = false;
+         SetBlipStateAtPos(false, blipIndex);
+         _blipData[blipIndex].BlipActive = false;
       }
    }
 
